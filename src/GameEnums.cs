@@ -1,0 +1,11 @@
+// The PlayerPrefs keys of the game's progress.
+public class GameEnums {
+	public const string Bike2UnLocked = "Bike2UnLocked";
+	public const string Bike3UnLocked = "Bike3UnLocked";
+	public const string Bike4UnLocked = "Bike4UnLocked";
+	public const string Bike5UnLocked = "Bike5UnLocked";
+	public const string Bike6UnLocked = "Bike6UnLocked";
+	public const string NoAdsDone = "NoAdsDone";
+	public const string TotalUnlockedLevs = "TotalUnlockedLevs";
+	public const string Score = "Score";
+}

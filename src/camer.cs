@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class camer : MonoBehaviour {
+	public static bool savePoint1, savePoint2;
+}
