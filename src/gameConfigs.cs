@@ -101,6 +101,7 @@ void didCacheInterstitialEvent( string location )
 	public static void resetAll()
 	{
 		rateClcikedOnce = false;
+		promoteClickOnce = false;
 		mgClcikedOnce = false;
 		FbClcikedOnce = false;
 		buyProClcikedOnce = false;
@@ -139,10 +140,13 @@ void didCacheInterstitialEvent( string location )
 	
 	public static void moreGames()
 	{
+		if(!mgClcikedOnce)
+		{
 			// ExternalEval runs script in the page hosting a web build and has no effect
 			// elsewhere.
 			Application.ExternalEval("window.open('http://moregames.example/category/33/CARRERAS/1.html')");
-		
+			mgClcikedOnce = true;
+		}
 	}
 	
 	public static void rateUs()
