@@ -57,7 +57,7 @@ public class iTween : MonoBehaviour
 			begun = true;
 		}
 		float t = Math.Min(1, (elapsed - delay) / time);
-		float value = from + (target - from) * t;
+		float value = from * (1 - t) + target * t;
 		if (property == "alpha")
 			guiTexture.color.a = value;
 		else if (property == "x")
