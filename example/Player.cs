@@ -48,7 +48,7 @@ public static class Player
 		{
 			try
 			{
-				Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+				Run(line);
 			}
 			catch (Exception)
 			{
@@ -91,8 +91,10 @@ public static class Player
 		return screen;
 	}
 
-	private static void Run(string[] words)
+	// One command line; the tests run theirs through it too.
+	public static void Run(string line)
 	{
+		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		switch (words[0])
 		{
 			case "wait":

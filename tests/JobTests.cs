@@ -29,32 +29,6 @@ public class JobTests
 		return screen;
 	}
 
-	private static void Wait(int seconds)
-	{
-		for (int i = 0; i < seconds * 50; i++)
-		{
-			Engine.Frame();
-		}
-	}
-
-	private static void Click(float x, float y)
-	{
-		Input.mousePosition = new Vector3(x, y, 0);
-		Input.mouseHeld = true;
-		Engine.Frame();
-	}
-
-	private static void Escape()
-	{
-		Input.keyDown = KeyCode.Escape;
-		Engine.Frame();
-	}
-
-	private static void Send(string target, string method, object arg = null)
-	{
-		GameObject.Find(target).SendMessage(method, arg);
-	}
-
 	private static int Count(string prefix)
 	{
 		return Engine.output.Count(line => line.StartsWith(prefix));
@@ -76,7 +50,7 @@ public class JobTests
 	public void J1_ScreenIsSizedAndSlidOrFadedIn()
 	{
 		Open();
-		Wait(8);
+		Player.Run("wait 8");
 		Assert.Equal(new Rect(0, 0, 800, 480), Tex("LCBG").pixelInset);
 		Assert.Equal(0.75f, Tex("playbutton").transform.position.x);
 		Assert.Equal(0.72f, Tex("LCTitle").transform.position.y);
@@ -147,15 +121,15 @@ public class JobTests
 	}
 
 	[Theory]
-	[InlineData(650, 140, "playbutton", "LoadingScene")]
-	[InlineData(650, 270, "resetbutton", "GameLevel_4")]
-	[InlineData(650, 330, "Homebutton", "Menu")]
-	public void J5_ButtonsMoveOn(float x, float y, string button, string level)
+	[InlineData("650 140", "playbutton", "LoadingScene")]
+	[InlineData("650 270", "resetbutton", "GameLevel_4")]
+	[InlineData("650 330", "Homebutton", "Menu")]
+	public void J5_ButtonsMoveOn(string tap, string button, string level)
 	{
 		textureAllign1 screen = Open();
-		Wait(8);
+		Player.Run("wait 8");
 		GUITexture pressed = Tex(button);
-		Click(x, y);
+		Player.Run("click " + tap);
 		Assert.Equal(new[] { "LoadLevel: " + level }, Engine.output.Where(line => line.StartsWith("LoadLevel: ")));
 		Assert.Equal(screen.selectedOverColor, pressed.color);
 		Assert.Equal(button == "playbutton", selectedBikeData.cameFromLevelCompeter);
@@ -168,15 +142,15 @@ public class JobTests
 	public void J6_LinksOpenOnceUntilResetAll()
 	{
 		Open();
-		Wait(8);
-		Click(650, 215);
-		Click(500, 410);
-		Click(500, 410);
-		Click(400, 410);
+		Player.Run("wait 8");
+		Player.Run("click 650 215");
+		Player.Run("click 500 410");
+		Player.Run("click 500 410");
+		Player.Run("click 400 410");
 		Assert.Equal(1, Count("ExternalEval: window.open('http://moregames.example/"));
 		Assert.Equal(1, Count("OpenURL: market://details?id="));
 		gameConfigs.resetAll();
-		Click(400, 410);
+		Player.Run("click 400 410");
 		Assert.Equal(2, Count("OpenURL: market://details?id="));
 	}
 
@@ -185,8 +159,8 @@ public class JobTests
 	{
 		PlayerPrefs.SetInt(GameEnums.Score, 1200);
 		Open();
-		Wait(8);
-		Click(440, 70);
+		Player.Run("wait 8");
+		Player.Run("click 440 70");
 		Assert.Matches("^WWW POST: index.php gscore=1600&gname=\\w+&act=Arcade&do=newscore$", Engine.output.Last());
 	}
 
@@ -194,10 +168,10 @@ public class JobTests
 	public void J8_BackKeyAsksAndQuitQuits()
 	{
 		Open();
-		Escape();
+		Player.Run("key Escape");
 		Assert.Equal(1, Count("RateMe: Are you sure You want to Quit..? / "));
 		Assert.False(Engine.quit);
-		Send("gameConfigs", "OnRemindMeClicked");
+		Player.Run("send gameConfigs OnRemindMeClicked");
 		Assert.True(Engine.quit);
 	}
 
@@ -205,11 +179,11 @@ public class JobTests
 	public void RateAndLevelPromptAnswersDoNotQuit()
 	{
 		Open("GameLevel_2", 2);
-		Send("gameConfigs", "OnRemindMeClicked");
-		Escape();
-		Send("gameConfigs", "OnRateClicked");
+		Player.Run("send gameConfigs OnRemindMeClicked");
+		Player.Run("key Escape");
+		Player.Run("send gameConfigs OnRateClicked");
 		Assert.False(gameConfigs.backClicked);
-		Send("gameConfigs", "OnRemindMeClicked");
+		Player.Run("send gameConfigs OnRemindMeClicked");
 		Assert.False(Engine.quit);
 	}
 
@@ -218,7 +192,7 @@ public class JobTests
 	{
 		RateMe.futureAskDate = -1;
 		Open();
-		Escape();
+		Player.Run("key Escape");
 		Assert.True(Engine.quit);
 	}
 
@@ -255,7 +229,7 @@ public class JobTests
 		string[] calls = { "rateUs", "buyPro", "promoUs", "openPromoGame", "openPromoGame2", "moreGames" };
 		foreach (string call in calls.Concat(calls))
 		{
-			Send("gameConfigs", call);
+			Player.Run("send gameConfigs " + call);
 		}
 		string[] links = Engine.output.Where(line => line.StartsWith("OpenURL: ") || line.StartsWith("ExternalEval: ")).ToArray();
 		Assert.Equal(6, links.Length);
@@ -267,7 +241,7 @@ public class JobTests
 		gameConfigs.resetAll();
 		foreach (string call in calls)
 		{
-			Send("gameConfigs", call);
+			Player.Run("send gameConfigs " + call);
 		}
 		Assert.Equal(12, Count("OpenURL: ") + Count("ExternalEval: "));
 	}
@@ -278,7 +252,7 @@ public class JobTests
 		Player.Open("GameLevel_4", 4, 45);
 		new GameObject("bikeselection").AddComponent<selectedBikeData>();
 		PlayerPrefs.SetString(GameEnums.Bike3UnLocked, "true");
-		gameConfigs.completionHandler(null, "post_id=1");
+		Player.Run("share");
 		Assert.Equal(1, Count("Prime31: post_id=1"));
 		Assert.Equal("true", PlayerPrefs.GetString(GameEnums.Bike2UnLocked));
 		Assert.Equal(new[] { true, true, true, false, false, false }, selectedBikeData.bikeUnlocked);
@@ -291,7 +265,7 @@ public class JobTests
 	{
 		Player.Open("GameLevel_4", 4, 45);
 		PlayerPrefs.SetString(GameEnums.Bike3UnLocked, "true");
-		gameConfigs.completionHandler(error, "post_id=1");
+		Player.Run("share " + error);
 		Assert.Equal(error == null ? 0 : 1, Count("LogError: failed"));
 		Assert.Equal(error == null ? "true" : "false", PlayerPrefs.GetString(GameEnums.Bike2UnLocked));
 		Assert.Equal(new[] { true, error == null, false, false, false, false }, selectedBikeData.bikeUnlocked);
@@ -302,11 +276,11 @@ public class JobTests
 	{
 		Open();
 		int lines = Engine.output.Count;
-		Send("gameConfigs", "failedToReceiveAdEvent", "no fill");
+		Player.Run("send gameConfigs failedToReceiveAdEvent no_fill");
 		Assert.Equal(lines, Engine.output.Count);
-		Send("gameConfigs", "didCacheInterstitialEvent", "home");
-		Send("gameConfigs", "didFinishInterstitialEvent", "closed");
-		Send("levelComplete", "authenticationSucceededEvent", "id");
+		Player.Run("send gameConfigs didCacheInterstitialEvent home");
+		Player.Run("send gameConfigs didFinishInterstitialEvent closed");
+		Player.Run("send levelComplete authenticationSucceededEvent id");
 		Assert.Equal(1, Count("Log: didCacheInterstitialEvent: home"));
 		Assert.Equal(1, Count("Log: didFinishInterstitialEvent: closed"));
 		Assert.Equal("GsignedIn", Tex("Google").texture.name);
@@ -316,7 +290,7 @@ public class JobTests
 	public void J13_LogoOpensThePortal()
 	{
 		Open();
-		Send("logo", "OnMouseDown");
+		Player.Run("send logo OnMouseDown");
 		Assert.Equal("ExternalEval: window.open('http://portal.example/')", Engine.output.Last());
 	}
 
@@ -324,9 +298,9 @@ public class JobTests
 	public void J14_UnlockAndResetTheSave()
 	{
 		Player.Open("GameLevel_4", 4, 45);
-		Send("gameConfigs", "UnlockAllPlayerPrefs");
+		Player.Run("send gameConfigs UnlockAllPlayerPrefs");
 		AssertSave("true", 10, 100);
-		Send("gameConfigs", "ResetAllPLayerPrefs");
+		Player.Run("send gameConfigs ResetAllPLayerPrefs");
 		AssertSave("false", 1, 0);
 	}
 
