@@ -30,6 +30,7 @@ public class textureAllign1:MonoBehaviour {
 	private bool draw1Stars = false;
 	private bool draw4Stars = false;
 	private bool draw5Stars = false;
+	private bool ratingClickedOnce = false;
 	/// <summary>
 	/// Computed once from the screen size when the component is created. Every star texture draws
 	/// into this one rect.
@@ -271,9 +272,10 @@ void MovementControl(Vector2 position)
 	{
 		gameConfigs.openPromoGame();
 	}
-	// Sends the saved cumulative Score, not this level's points.
-	if(rating.GetScreenRect().Contains(position))
+	// Sends the saved cumulative Score, not this level's points, once while this screen is open.
+	if(rating.GetScreenRect().Contains(position) && !ratingClickedOnce)
 	{
+		ratingClickedOnce = true;
 		print ("Post Score and Vars");
 		WWWForm form = new WWWForm();
 		form.AddField("gscore", Score);

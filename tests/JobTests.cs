@@ -144,6 +144,7 @@ public class JobTests
 		Open();
 		Player.Run("wait 8");
 		Player.Run("click 650 215");
+		Player.Run("click 650 215");
 		Player.Run("click 500 410");
 		Player.Run("click 500 410");
 		Player.Run("click 400 410");
@@ -161,7 +162,9 @@ public class JobTests
 		Open();
 		Player.Run("wait 8");
 		Player.Run("click 440 70");
+		Player.Run("click 440 70");
 		Assert.Matches("^WWW POST: index.php gscore=1600&gname=\\w+&act=Arcade&do=newscore$", Engine.output.Last());
+		Assert.Equal(1, Count("WWW POST: "));
 	}
 
 	[Fact]
