@@ -3,12 +3,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The jobs of ../shared/jobs.md, run as the player joins the scripts, each on a new engine.
-public class JobTests
+// What the game does, run as the player joins the scripts, each test on a new engine.
+public class GameTests
 {
 	private static readonly string[] flags = { GameEnums.Bike2UnLocked, GameEnums.Bike3UnLocked, GameEnums.Bike4UnLocked, GameEnums.Bike5UnLocked, GameEnums.Bike6UnLocked, GameEnums.NoAdsDone };
 
-	public JobTests()
+	public GameTests()
 	{
 		Engine.Reset();
 		gameConfigs.resetAll();
@@ -47,7 +47,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_ScreenIsSizedAndSlidOrFadedIn()
+	public void ScreenIsSizedAndSlidOrFadedIn()
 	{
 		Open();
 		Player.Run("wait 8");
@@ -61,7 +61,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_ProgressIsSaved()
+	public void ProgressIsSaved()
 	{
 		Open();
 		Assert.Equal(5, PlayerPrefs.GetInt(GameEnums.TotalUnlockedLevs));
@@ -85,7 +85,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_StarsAndScore()
+	public void StarsAndScore()
 	{
 		PlayerPrefs.SetInt(GameEnums.Score, 1200);
 		Open();
@@ -114,7 +114,7 @@ public class JobTests
 	[InlineData(2, "You have cleared 2nd level!", 1)]
 	[InlineData(4, "possibly give some feedback?", 1)]
 	[InlineData(3, "", 0)]
-	public void J4_RatePromptAfterLevels2And4(int number, string text, int prompts)
+	public void RatePromptAfterLevels2And4(int number, string text, int prompts)
 	{
 		Open("GameLevel_" + number, number);
 		Assert.Equal(prompts, Engine.output.Count(line => line.StartsWith("RateMe: ") && line.Contains(text)));
@@ -124,7 +124,7 @@ public class JobTests
 	[InlineData("650 140", "playbutton", "LoadingScene")]
 	[InlineData("650 270", "resetbutton", "GameLevel_4")]
 	[InlineData("650 330", "Homebutton", "Menu")]
-	public void J5_ButtonsMoveOn(string tap, string button, string level)
+	public void ButtonsMoveOn(string tap, string button, string level)
 	{
 		textureAllign1 screen = Open();
 		Player.Run("wait 8");
@@ -139,7 +139,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_LinksOpenOnceUntilResetAll()
+	public void ScreenLinksOpenOnceUntilResetAll()
 	{
 		Open();
 		Player.Run("wait 8");
@@ -156,7 +156,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_RatingPostsTheSavedTotal()
+	public void RatingPostsTheSavedTotal()
 	{
 		PlayerPrefs.SetInt(GameEnums.Score, 1200);
 		Open();
@@ -168,7 +168,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_BackKeyAsksAndQuitQuits()
+	public void BackKeyAsksAndQuitQuits()
 	{
 		Open();
 		Player.Run("key Escape");
@@ -200,7 +200,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_GameConfigsWritesDefaultsAndSurvivesLoads()
+	public void GameConfigsWritesDefaultsAndSurvivesLoads()
 	{
 		Player.Open("GameLevel_4", 4, 45);
 		AssertSave("false", 1, 0);
@@ -226,7 +226,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_StoreLinksOpenOnceUntilResetAll()
+	public void StoreLinksOpenOnceUntilResetAll()
 	{
 		Player.Open("GameLevel_4", 4, 45);
 		string[] calls = { "rateUs", "buyPro", "promoUs", "openPromoGame", "openPromoGame2", "moreGames" };
@@ -250,7 +250,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_ShareUnlocksBike2AndRefreshesTheOpenBikeScreen()
+	public void ShareUnlocksBike2AndRefreshesTheOpenBikeScreen()
 	{
 		Player.Open("GameLevel_4", 4, 45);
 		new GameObject("bikeselection").AddComponent<selectedBikeData>();
@@ -275,7 +275,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_PluginCallbacks()
+	public void PluginCallbacks()
 	{
 		Open();
 		int lines = Engine.output.Count;
@@ -290,7 +290,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_LogoOpensThePortal()
+	public void LogoOpensThePortal()
 	{
 		Open();
 		Player.Run("send logo OnMouseDown");
@@ -298,7 +298,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_UnlockAndResetTheSave()
+	public void UnlockAndResetTheSave()
 	{
 		Player.Open("GameLevel_4", 4, 45);
 		Player.Run("send gameConfigs UnlockAllPlayerPrefs");
